@@ -1,9 +1,0 @@
-using UnityEngine;
-
-/// <summary>
-/// Empty component; it holds no fields and runs no Unity callbacks.
-/// </summary>
-public class movingplayer : MonoBehaviour {
-	public movingplayer(){
-	}
-}
