@@ -138,8 +138,8 @@ public class enGun1 : MonoBehaviour
 						ang = shotangle+Mathf.Abs(wideangle)/2f;
 					}
 					// Step between shots across the fan, e.g. 90 degrees over 4 shots gives 30; a
-					// jml of 1 divides by zero.
-					jrk=Mathf.Abs(wideangle)/((float)jml-1);
+					// full circle has jml steps, and a fan with a jml of 1 divides by zero.
+					jrk=Mathf.Abs(wideangle)/(wideangle==360f?(float)jml:(float)jml-1);
 				}
 
 				Vector3 rpos = pos;

@@ -22,8 +22,8 @@ public class showhiscore : MonoBehaviour {
 		gjapi.OnShowLeaderboard();
 	}
 	/// <summary>
-	/// Fills the columns from the local table, but gjshow then resets and refills them from the
-	/// online list.
+	/// Fills the columns from the local table; gjshow then refills them from the online list when it
+	/// has any score.
 	/// </summary>
 	public void show(){
 		List<Scores> ls = HighScoreManager._instance.GetHighScore();
@@ -40,12 +40,11 @@ public class showhiscore : MonoBehaviour {
 		gjshow();
 	}
 	void gjshow(){
-		zname.text="name\n";
-		score.text="score\n";
-		lvl.text="lvl\n";
-		time.text="time\n";
-		// Needs more than one online entry; otherwise only headers remain.
-		if(gjapi.hiscore!=null && gjapi.hiscore.Length>1){
+		if(gjapi.hiscore!=null && gjapi.hiscore.Length>0){
+			zname.text="name\n";
+			score.text="score\n";
+			lvl.text="lvl\n";
+			time.text="time\n";
 			foreach(GJScore xxx in gjapi.hiscore){
 				// Names are cut to three characters.
 				zname.text+=(xxx.Name.Length>3?xxx.Name.Substring(0,3):xxx.Name)+"\n";

@@ -82,11 +82,14 @@ public class spawn_mgr : MonoBehaviour {
 		}
 		if(inboss){
 			GameObject[] en=GameObject.FindGameObjectsWithTag("en");
-			// A boss in the last entry never sets cekakhir, so selesai is not called from here.
 			if(en.Length==0 && curpos<seq.Count-1){
 				curpos+=1;
 				StartCoroutine("goo");
 				inboss=false;
+			}else if(en.Length==0){
+				// After a boss in the last entry, cekakhir ends the level as after any last entry.
+				inboss=false;
+				cekakhir=true;
 			}
 		}
 	}
