@@ -24,7 +24,6 @@ public static class Program {
 		Application.scenes["splash"] = Scenes.splash;
 		Application.scenes["menu"] = Scenes.menu;
 		Application.scenes["zzz"] = Scenes.zzz;
-		Application.quit = false;
 		Player.Load("splash");
 	}
 
@@ -70,8 +69,9 @@ public static class Program {
 
 	static void frames(int count, float x, float y, bool held) {
 		Input.mousePosition = new Vector3(x, y, 0);
-		Input.held = held;
 		for (int i = 0; i < count && !Application.quit; i++) {
+			Input.down = held && !Input.held;
+			Input.held = held;
 			Player.Frame();
 		}
 	}

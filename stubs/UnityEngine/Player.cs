@@ -22,7 +22,6 @@ namespace UnityEngine {
 		internal static bool building;
 		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 		static GameObject dragged;
-		static bool held;
 		static Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
 		static MethodInfo find(Type type, string name, int args) {
@@ -168,8 +167,6 @@ namespace UnityEngine {
 			frame++;
 			Time.deltaTime = Time.timeScale / 60f;
 			now += Time.deltaTime;
-			Input.down = Input.held && !held;
-			held = Input.held;
 			List<MonoBehaviour> ms = live<MonoBehaviour>();
 			foreach (MonoBehaviour m in ms) {
 				if (m.live && !m.started) {
