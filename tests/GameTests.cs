@@ -26,10 +26,13 @@ public class GameTests {
 	[Fact]
 	public void J8_escape_pauses_and_the_panel_resumes_restarts_or_leaves() {
 		H.Game("100");
+		H.Still();
+		GameObject e = H.Run("m,0,-300,t,5,0", 0, 200);
 		H.Do("wait 1.5", "key Escape");
 		Assert.Equal(0, Time.timeScale);
+		float y = e.transform.position.y;
 		H.Do("wait 2");
-		Assert.Equal("00:01", H.Text("timer"));
+		Assert.Equal(("00:01", y), (H.Text("timer"), e.transform.position.y));
 		Assert.NotNull(H.Obj("pause"));
 		H.Do("click 160 270");
 		Assert.Equal(1, Time.timeScale);
@@ -52,6 +55,10 @@ public class GameTests {
 		Assert.Contains(38, angles);
 		Assert.Contains(45, angles);
 		Assert.Contains(52, angles);
+		H.Do("wait 3");
+		int made = Player.objs.Count(g => g.name == "bullet(Clone)");
+		H.Do("wait 3");
+		Assert.Equal(made, Player.objs.Count(g => g.name == "bullet(Clone)"));
 		Object.Instantiate(H.Spawner(2));
 		H.Do("wait 1.1");
 		Assert.Equal(2, H.Count("missile(Clone)"));
@@ -148,9 +155,12 @@ public class GameTests {
 	public void J15_script_moves_the_enemy_and_a_path_goes_out_back_and_recycles() {
 		H.Game("100");
 		H.Still();
-		GameObject e = H.Run("m,0,100,f,1,0", 0, 200);
-		H.Do("wait 1.2");
+		GameObject e = H.Run("m,0,100,f,1,0", 0, 200), k = H.Run("m,0,100,f,1,0", 50, 200);
+		H.Do("wait 0.6");
+		k.GetComponent<enemyai_z>().goded();
+		H.Do("wait 0.6");
 		Assert.Equal(100, e.transform.position.y, 2);
+		Assert.Equal(150, k.transform.position.y, 0);
 		GameObject l = H.Enemy(9).Spawn(new Vector3(0, 200, 0));
 		l.GetComponent<enemyai_z>().seq.Clear();
 		H.Do("wait 3.7");
@@ -234,7 +244,12 @@ public class GameTests {
 	[Fact]
 	public void J19_effects_shadows_and_clouds_follow_their_rules() {
 		H.Game("100");
-		H.Do("wait 0.1");
+		H.Do("wait 0.05");
+		float[] y = H.All("cloud(Clone)").Concat(H.All("cloud 2(Clone)")).Select(c => c.transform.position.y).OrderBy(v => -v).ToArray();
+		Assert.Equal(new float[] { 230, 134, 38, -58, -154 }, y.Select(v => Mathf.Floor(v + 0.5f)));
+		H.Find<manager>().banyakawan();
+		H.Do("wait 5");
+		Assert.Equal((5, 300f), (H.Count("cloud(Clone)") + H.Count("cloud 2(Clone)"), awan_s.speed));
 		GameObject ring = H.Find<playershoot>().bombring.Spawn(Vector3.zero);
 		GameObject plus = H.Find<manager>().plusbomprefab.Spawn(Vector3.zero);
 		GameObject warn = (GameObject)Object.Instantiate(H.Spawner(12));

@@ -19,6 +19,7 @@ public static class H {
 		menumanager.inhiscore = false;
 		Player.errors.Clear();
 		Application.quit = Input.held = false;
+		Application.next = null;
 		Program.Start(user);
 		if (scene != "splash") {
 			Player.Load(scene);
