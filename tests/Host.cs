@@ -17,7 +17,7 @@ public static class H {
 		Time.timeScale = 1;
 		manager.infreeze = false;
 		menumanager.inhiscore = false;
-		Player.errors.Clear();
+		Player.errors = 0;
 		Application.quit = Input.held = false;
 		Application.next = null;
 		Program.Start(user);
@@ -30,7 +30,7 @@ public static class H {
 		foreach (string c in commands) {
 			Program.Run(c);
 		}
-		Assert.Empty(Player.errors);
+		Assert.Equal(0, Player.errors);
 	}
 
 	/// <summary>

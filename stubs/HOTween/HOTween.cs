@@ -14,12 +14,12 @@ namespace Holoville.HOTween {
 		static List<Tweener> tweens = new List<Tweener>();
 		static GameObject updater;
 
-		public static Tweener To(object target, float duration, string propName, object endVal) {
-			return To(target, duration, propName, endVal, false);
+		public static Tweener To(object target, float duration, string name, object value) {
+			return To(target, duration, name, value, false);
 		}
 
-		public static Tweener To(object target, float duration, string propName, object endVal, bool isRelative) {
-			return To(target, duration, new TweenParms().Prop(propName, endVal, isRelative));
+		public static Tweener To(object target, float duration, string name, object value, bool relative) {
+			return To(target, duration, new TweenParms().Prop(name, value, relative));
 		}
 
 		public static Tweener To(object target, float duration, TweenParms parms) {
@@ -33,7 +33,7 @@ namespace Holoville.HOTween {
 			return t;
 		}
 
-		public static List<Tweener> GetTweenersByTarget(object target, bool includeNestedTweens) {
+		public static List<Tweener> GetTweenersByTarget(object target, bool nested) {
 			return tweens.FindAll(t => t.target == target && !t.killed);
 		}
 
@@ -55,23 +55,23 @@ namespace Holoville.HOTween {
 		internal int loops = 1;
 		internal Action onComplete;
 
-		public TweenParms Prop(string p_propName, object p_endVal) { return Prop(p_propName, p_endVal, false); }
+		public TweenParms Prop(string name, object value) { return Prop(name, value, false); }
 
-		public TweenParms Prop(string p_propName, object p_endVal, bool p_isRelative) {
-			props.Add((p_propName, p_endVal, p_isRelative));
+		public TweenParms Prop(string name, object value, bool relative) {
+			props.Add((name, value, relative));
 			return this;
 		}
 
 		/// <summary>
 		/// Linear is the only ease there is.
 		/// </summary>
-		public TweenParms Ease(EaseType p_easeType) { return this; }
+		public TweenParms Ease(EaseType ease) { return this; }
 		public TweenParms SpeedBased() { speedBased = true; return this; }
-		public TweenParms OnComplete(Action p_function) { onComplete = p_function; return this; }
+		public TweenParms OnComplete(Action callback) { onComplete = callback; return this; }
 
-		public TweenParms Loops(int p_loops, LoopType p_loopType) {
-			loops = p_loops;
-			yoyo = p_loopType == LoopType.Yoyo;
+		public TweenParms Loops(int count, LoopType type) {
+			loops = count;
+			yoyo = type == LoopType.Yoyo;
 			return this;
 		}
 	}
@@ -82,7 +82,7 @@ namespace Holoville.HOTween {
 		bool paused, back;
 		float duration, elapsed;
 		TweenParms parms;
-		List<(MemberInfo member, ABSTweenPlugin plug)> props = new List<(MemberInfo, ABSTweenPlugin)>();
+		List<(MemberInfo member, TweenPlugin plug)> props = new List<(MemberInfo, TweenPlugin)>();
 
 		/// <summary>
 		/// Reads the start values now; a speed-based duration is the units moved per second.
@@ -94,7 +94,7 @@ namespace Holoville.HOTween {
 			foreach ((string name, object value, bool relative) in parms.props) {
 				Type t = target.GetType();
 				MemberInfo m = (MemberInfo)t.GetProperty(name) ?? t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				ABSTweenPlugin plug = value as ABSTweenPlugin ?? new PlugValue(value);
+				TweenPlugin plug = value as TweenPlugin ?? new PlugValue(value);
 				plug.relative |= relative;
 				plug.target = target;
 				plug.Begin(get(m));
@@ -115,9 +115,9 @@ namespace Holoville.HOTween {
 		/// <summary>
 		/// Turns the tween back toward its start, where it ends.
 		/// </summary>
-		public void Reverse(bool p_forcePlay) {
+		public void Reverse(bool play) {
 			back = !back;
-			if (p_forcePlay) {
+			if (play) {
 				paused = false;
 			}
 		}
@@ -157,7 +157,7 @@ namespace Holoville.HOTween {
 		}
 
 		void apply(float f) {
-			foreach ((MemberInfo m, ABSTweenPlugin plug) in props) {
+			foreach ((MemberInfo m, TweenPlugin plug) in props) {
 				object v = plug.At(f);
 				if (m is PropertyInfo) {
 					((PropertyInfo)m).SetValue(target, v);

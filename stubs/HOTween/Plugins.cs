@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 namespace Holoville.HOTween.Plugins.Core {
-	public abstract class ABSTweenPlugin {
+	public abstract class TweenPlugin {
 		internal bool relative;
 		internal object target;
 		internal abstract void Begin(object start);
@@ -15,7 +15,7 @@ namespace Holoville.HOTween.Plugins.Core {
 	/// <summary>
 	/// A float, Vector3 or Color moved in a straight line.
 	/// </summary>
-	internal class PlugValue : ABSTweenPlugin {
+	internal class PlugValue : TweenPlugin {
 		object end, a, b;
 
 		internal PlugValue(object end) { this.end = end; }
@@ -47,13 +47,13 @@ namespace Holoville.HOTween.Plugins {
 	/// <summary>
 	/// Tweens the z of eulerAngles.
 	/// </summary>
-	public class PlugVector3Z : ABSTweenPlugin {
+	public class PlugVector3Z : TweenPlugin {
 		float z, from, to;
 		Vector3 start;
 
-		public PlugVector3Z(float p_endVal, bool p_isRelative) {
-			z = p_endVal;
-			relative = p_isRelative;
+		public PlugVector3Z(float z, bool relative) {
+			this.z = z;
+			this.relative = relative;
 		}
 
 		internal override void Begin(object s) {
@@ -70,11 +70,11 @@ namespace Holoville.HOTween.Plugins {
 	/// <summary>
 	/// Turns a rotation about z to the given angles, the short way round.
 	/// </summary>
-	public class PlugQuaternion : ABSTweenPlugin {
+	public class PlugQuaternion : TweenPlugin {
 		Vector3 end;
 		float from, turn;
 
-		public PlugQuaternion(Vector3 p_endVal) { end = p_endVal; }
+		public PlugQuaternion(Vector3 euler) { end = euler; }
 
 		internal override void Begin(object s) {
 			from = ((Quaternion)s).z;
@@ -90,7 +90,7 @@ namespace Holoville.HOTween.Plugins {
 	/// Moves along straight lines through the waypoints, from the start position first; a relative
 	/// path is offset by it.
 	/// </summary>
-	public class PlugVector3Path : ABSTweenPlugin {
+	public class PlugVector3Path : TweenPlugin {
 		Vector3[] waypoints;
 		List<Vector3> pts = new List<Vector3>();
 		bool orient;
@@ -98,7 +98,7 @@ namespace Holoville.HOTween.Plugins {
 
 		internal PlugVector3Path(Vector3[] waypoints) { this.waypoints = waypoints; }
 
-		public PlugVector3Path Is2D(bool p_is2D) { return this; }
+		public PlugVector3Path Is2D(bool on) { return this; }
 
 		public PlugVector3Path OrientToPath() {
 			orient = true;

@@ -16,7 +16,7 @@ namespace UnityEngine {
 		internal static List<GameObject> dying = new List<GameObject>();
 		internal static List<Coroutine> routines = new List<Coroutine>();
 		internal static List<Pending> invokes = new List<Pending>();
-		internal static List<Exception> errors = new List<Exception>();
+		internal static int errors;
 		internal static double now;
 		internal static int frame;
 		internal static bool building;
@@ -53,7 +53,7 @@ namespace UnityEngine {
 		}
 
 		static void report(Exception e) {
-			errors.Add(e);
+			errors++;
 			Console.Error.WriteLine(e);
 		}
 
