@@ -6,7 +6,6 @@ namespace UnityEngine {
 		public void Normalize() { float m = (float)System.Math.Sqrt(x * x + y * y); if (m > 1e-5f) { x /= m; y /= m; } else { x = y = 0; } }
 		public static float Distance(Vector2 a, Vector2 b) { Vector2 d = a - b; return (float)System.Math.Sqrt(d.x * d.x + d.y * d.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator *(Vector2 a, float f) { return new Vector2(a.x * f, a.y * f); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 	}
