@@ -33,38 +33,47 @@ public static class Program {
 	public static bool Run(string line) {
 		string[] a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		Func<int, float> n = i => float.Parse(a[i], CultureInfo.InvariantCulture);
-		switch (a.Length == 0 ? "" : a[0]) {
-		case "":
-			break;
-		case "show":
-			show();
-			break;
-		case "click":
-			frames(1, n(1), n(2), true);
-			frames(1, n(1), n(2), false);
-			break;
-		case "drag":
-			int steps = Math.Max(1, (int)Math.Round((a.Length > 5 ? n(5) : 0.5f) * 60));
-			frames(1, n(1), n(2), true);
-			for (int i = 1; i <= steps; i++) {
-				frames(1, n(1) + (n(3) - n(1)) * i / steps, n(2) + (n(4) - n(2)) * i / steps, true);
+		try {
+			switch (a.Length == 0 ? "" : a[0]) {
+			case "":
+				break;
+			case "show":
+				show();
+				break;
+			case "click":
+				frames(1, n(1), n(2), true);
+				frames(1, n(1), n(2), false);
+				break;
+			case "drag":
+				float x1 = n(1), y1 = n(2), x2 = n(3), y2 = n(4);
+				int steps = Math.Max(1, (int)Math.Round((a.Length > 5 ? n(5) : 0.5f) * 60));
+				frames(1, x1, y1, true);
+				for (int i = 1; i <= steps; i++) {
+					frames(1, x1 + (x2 - x1) * i / steps, y1 + (y2 - y1) * i / steps, true);
+				}
+				frames(1, x2, y2, false);
+				break;
+			case "key":
+				Input.keys.Add(Enum.IsDefined(typeof(KeyCode), a[1]) ? Enum.Parse<KeyCode>(a[1]) : throw new ArgumentException(a[1]));
+				frames(1, Input.mousePosition.x, Input.mousePosition.y, false);
+				break;
+			case "wait":
+				frames((int)Math.Round(n(1) * 60), Input.mousePosition.x, Input.mousePosition.y, false);
+				break;
+			case "quit":
+				return false;
+			default:
+				usage();
+				break;
 			}
-			frames(1, n(3), n(4), false);
-			break;
-		case "key":
-			Input.keys.Add(Enum.Parse<KeyCode>(a[1]));
-			frames(1, Input.mousePosition.x, Input.mousePosition.y, false);
-			break;
-		case "wait":
-			frames((int)Math.Round(n(1) * 60), Input.mousePosition.x, Input.mousePosition.y, false);
-			break;
-		case "quit":
-			return false;
-		default:
-			Console.WriteLine("commands: show, click X Y, drag X1 Y1 X2 Y2 [S], key NAME, wait S, quit");
-			break;
+		} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException) {
+			usage();
 		}
 		return !Application.quit;
+	}
+
+	static void usage() {
+		Console.WriteLine("commands: show, click X Y, drag X1 Y1 X2 Y2 [S], key NAME, wait S, quit");
 	}
 
 	static void frames(int count, float x, float y, bool held) {

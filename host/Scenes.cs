@@ -233,7 +233,7 @@ public static class Scenes {
 		GameObject over = text("game over", "game over", 0, 0, prefabs).gameObject;
 		add<enemyai_z>(over, e => { e.cango = true; e.seq.Add("m,0,60,f,1,0"); });
 		GameObject clear = prefab("clear", 120);
-		text("clear text", "clear", 0, 0, clear);
+		add<TextMesh>(clear, k => k.text = "clear");
 		add<flashing>(clear, f => { f.delay = 0.2f; f.dedtimer = 2; });
 		add<enemyai_z>(clear, e => { e.cango = true; e.seq.Add("m,0,60,f,1,0"); });
 
@@ -280,7 +280,7 @@ public static class Scenes {
 
 		GameObject warning = prefab("warning", 160);
 		warning.transform.localPosition = new Vector3(0, 60, 0);
-		text("warning text", "WARNING", 0, 0, warning);
+		add<TextMesh>(warning, k => k.text = "WARNING");
 		add<flashing>(warning, f => { f.delay = 0.25f; f.dedtimer = 2.5f; });
 		GameObject[] levels = new GameObject[4];
 		for (int i = 0; i < 4; i++) {

@@ -34,6 +34,21 @@ public static class H {
 	}
 
 	/// <summary>
+	/// What the commands print.
+	/// </summary>
+	public static string Out(params string[] commands) {
+		StringWriter w = new StringWriter();
+		TextWriter o = System.Console.Out;
+		System.Console.SetOut(w);
+		try {
+			Do(commands);
+		} finally {
+			System.Console.SetOut(o);
+		}
+		return w.ToString();
+	}
+
+	/// <summary>
 	/// The game scene with its own seq for spawn_mgr.
 	/// </summary>
 	public static void Game(params string[] seq) {

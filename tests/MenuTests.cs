@@ -79,12 +79,7 @@ public class MenuTests {
 	[Fact]
 	public void J6_exit_ends_the_program_and_store_buttons_open_their_addresses() {
 		H.Load("menu");
-		StringWriter w = new StringWriter();
-		TextWriter o = Console.Out;
-		Console.SetOut(w);
-		H.Do("click 80 60", "click 240 60");
-		Console.SetOut(o);
-		Assert.Equal("OpenURL https://play.google.com/store/apps/details?id=com.example.game\nOpenURL http://games.example/game\n", w.ToString());
+		Assert.Equal("OpenURL https://play.google.com/store/apps/details?id=com.example.game\nOpenURL http://games.example/game\n", H.Out("click 80 60", "click 240 60"));
 		Assert.False(Program.Run("click 160 160"));
 	}
 

@@ -27,9 +27,9 @@ namespace UnityEngine {
 		public float time;
 	}
 
-	public enum TextAlignment { Left, Center, Right }
+	public enum TextAlignment { Center }
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { MiddleCenter }
 
 	public class TextMesh : Component {
 		public string text = "";

@@ -10,9 +10,9 @@ namespace UnityEngine {
 		public static float deltaTime { get; internal set; }
 	}
 
-	public enum KeyCode { None, Escape, Z }
+	public enum KeyCode { Escape, Z }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began }
 
 	public struct Touch {
 		public TouchPhase phase;
@@ -41,7 +41,7 @@ namespace UnityEngine {
 	/// Settings kept in a text file, a line a key, so they last between runs.
 	/// </summary>
 	public static class PlayerPrefs {
-		internal static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "shmup", "playerprefs.txt");
+		internal static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "shmup", "playerprefs.txt");
 		static Dictionary<string, object> kept;
 
 		static Dictionary<string, object> all {
