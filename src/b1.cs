@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using Holoville.HOTween;
 using Holoville.HOTween.Plugins;
+using System.Globalization;
 
 /// <summary>
 /// Pooled bullet that moves along its local right axis; OnEnable re-arms every timer, so one
@@ -60,17 +61,17 @@ public class b1 : MonoBehaviour
 		// sizes are ignored.
 		if(accel!=string.Empty){
 			string[] full = accel.Split(',');
-			spda = float.Parse(full[0]);
-			spdb = float.Parse(full[1]);
-			accdel = float.Parse(full[2]);
+			spda = float.Parse(full[0],CultureInfo.InvariantCulture);
+			spdb = float.Parse(full[1],CultureInfo.InvariantCulture);
+			accdel = float.Parse(full[2],CultureInfo.InvariantCulture);
 			ct = new TweenParms().Prop("speed",spdb).Ease(EaseType.Linear);
 		}
 		// Captured before any size tween runs, so recycled bullets return to their prefab scale.
 		sizeawal = transform.localScale;
 		if(sizes!=string.Empty){
 			string[] full = sizes.Split(',');
-			float si = float.Parse(full[0]);
-			sizedelay = float.Parse(full[1]);
+			float si = float.Parse(full[0],CultureInfo.InvariantCulture);
+			sizedelay = float.Parse(full[1],CultureInfo.InvariantCulture);
 			st = new TweenParms().Prop("localScale",new Vector3(si,si,1f)).Ease(EaseType.Linear);
 		}
 	}
@@ -124,12 +125,17 @@ public class b1 : MonoBehaviour
 	}
 
 	void OnDisable(){
-		// Cancels the pending lifetime and homing coroutines so a recycled bullet does not act on
-		// its next spawn.
+		// Cancels the pending lifetime and homing coroutines and the pending turn, so a recycled
+		// bullet does not act on its next spawn.
 		StopAllCoroutines();
+		CancelInvoke("goturn");
 		_target = null;
 		if(htwn != null){
 			htwn.Kill();
+		}
+		// The size and turn tweens go too, so they do not reach the next spawn.
+		foreach(Tweener tw in HOTween.GetTweenersByTarget(transform,true)){
+			tw.Kill();
 		}
 		TrailRenderer tr = GetComponent<TrailRenderer>();
 		if(tr){

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Holoville.HOTween;
+using System.Globalization;
 
 public class enGun1 : MonoBehaviour
 {
@@ -93,8 +94,8 @@ public class enGun1 : MonoBehaviour
 		int i=0;
 		while(i < angseq.Length){
 			string[] w = angseq[i].Split(';');
-			float wd = float.Parse(w[1]);
-			float ws = float.Parse(w[0]);
+			float wd = float.Parse(w[1],CultureInfo.InvariantCulture);
+			float ws = float.Parse(w[0],CultureInfo.InvariantCulture);
 			// A zero delta only waits, which gives a pause step.
 			if(Mathf.Abs(ws) > 0){
 				toang(ws,wd);
@@ -138,7 +139,7 @@ public class enGun1 : MonoBehaviour
 						ang = shotangle+Mathf.Abs(wideangle)/2f;
 					}
 					// Step between shots across the fan, e.g. 90 degrees over 4 shots gives 30; a
-					// full circle has jml steps, and a fan with a jml of 1 divides by zero.
+					// full circle has jml steps. A jml of 1 is not a fan, so its shot aims as a single one.
 					jrk=Mathf.Abs(wideangle)/(wideangle==360f?(float)jml:(float)jml-1);
 				}
 
@@ -148,7 +149,7 @@ public class enGun1 : MonoBehaviour
 					rpos.y = Random.Range(pos.y-sizerandom,pos.y+sizerandom);
 				}
 
-				if(Mathf.Abs(wideangle)>0){
+				if(Mathf.Abs(wideangle)>0 && jml>1){
 					if(wideangle > 0){
 						this.ang.z = ang+((float)cc*jrk);
 					}else{

@@ -6,6 +6,7 @@ using Holoville.HOTween.Core;
 using Holoville.HOTween.Path;
 using Holoville.HOTween.Plugins.Core;
 using Holoville.HOTween.Plugins;
+using System.Globalization;
 
 
 /// <summary>
@@ -56,10 +57,11 @@ public class enemyai_z : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Resets turning, time scale and position so a reused instance starts from its saved state.
+	/// Kills its tweens and resets turning, time scale and position so a reused instance starts
+	/// from its saved state.
 	/// </summary>
 	void OnDisable () {
-		StopAllCoroutines();
+		goded();
 		autoturn = false;
 		mytimescale = 1;
 		if(savestartpos){transform.localPosition = spos;}
@@ -115,13 +117,13 @@ public class enemyai_z : MonoBehaviour {
 					if(act[1] == "p"){
 						px = pla.transform.position.x; 
 					}else{
-						px = float.Parse(act[1]);
+						px = float.Parse(act[1],CultureInfo.InvariantCulture);
 					}
 					float py;
 					if(act[2] == "p"){
 						py = pla.transform.position.y;
 					}else{
-						py = float.Parse(act[2]);
+						py = float.Parse(act[2],CultureInfo.InvariantCulture);
 					}
 					Vector3 tg = new Vector3(px, py,0);
 					TweenParms twn = new TweenParms();
@@ -129,8 +131,8 @@ public class enemyai_z : MonoBehaviour {
 					if(act[3] == "t"){bb = true;} 
 					twn.Prop("localPosition",tg,bb);
 					twn.Ease(EaseType.Linear);
-					HOTween.To(transform, float.Parse(act[4]), twn);
-					float d = float.Parse(act[5]);
+					HOTween.To(transform, float.Parse(act[4],CultureInfo.InvariantCulture), twn);
+					float d = float.Parse(act[5],CultureInfo.InvariantCulture);
 					if(d > 0){
 						yield return StartCoroutine(MyWaitFunction(d));
 					}
@@ -144,38 +146,38 @@ public class enemyai_z : MonoBehaviour {
 					}else if(act[1] == "c"){
 						d = transform.eulerAngles.z;
 					}else{
-						d = float.Parse(act[1]);
+						d = float.Parse(act[1],CultureInfo.InvariantCulture);
 					}
 					float rd = Mathf.PI/180*d;
-					float jk = float.Parse(act[2]);
+					float jk = float.Parse(act[2],CultureInfo.InvariantCulture);
 					Vector3 tg = new Vector3(Mathf.Cos(rd)*jk,Mathf.Sin(rd)*jk,0);
 					tg += transform.position;
 					TweenParms twn = new TweenParms();
 					twn.Prop("position",tg);
 					twn.Ease(EaseType.Linear);
-					HOTween.To(transform, float.Parse(act[3]), twn);
-					float dd = float.Parse(act[4]);
+					HOTween.To(transform, float.Parse(act[3],CultureInfo.InvariantCulture), twn);
+					float dd = float.Parse(act[4],CultureInfo.InvariantCulture);
 					if(dd > 0){
 						yield return StartCoroutine(MyWaitFunction(dd));
 					}
 				}else if(kode == "w"){
-					yield return StartCoroutine(MyWaitFunction(float.Parse(act[1])));
+					yield return StartCoroutine(MyWaitFunction(float.Parse(act[1],CultureInfo.InvariantCulture)));
 				}else if(kode == "rev"){
 					if(mytween != null){
 						mytween.Reverse(true);
 					}
-					yield return StartCoroutine(MyWaitFunction(float.Parse(act[1])));
+					yield return StartCoroutine(MyWaitFunction(float.Parse(act[1],CultureInfo.InvariantCulture)));
 				}else if(kode == "ptwn"){
 					if(mytween != null){
 						mytween.Pause();
-						StartCoroutine(twnplay(float.Parse(act[1])));
+						StartCoroutine(twnplay(float.Parse(act[1],CultureInfo.InvariantCulture)));
 					}
-					yield return StartCoroutine(MyWaitFunction(float.Parse(act[2])));
+					yield return StartCoroutine(MyWaitFunction(float.Parse(act[2],CultureInfo.InvariantCulture)));
 				}else if(kode == "stoptwn"){
 					if(mytween != null){
 						mytween.Kill();
 					}
-					yield return StartCoroutine(MyWaitFunction(float.Parse(act[2])));
+					yield return StartCoroutine(MyWaitFunction(float.Parse(act[2],CultureInfo.InvariantCulture)));
 				}else if(kode == "end"){
 					StopAllCoroutines();
 					gameObject.Recycle();
@@ -185,7 +187,7 @@ public class enemyai_z : MonoBehaviour {
 					// (zero-based). "rp,0,..." restarts from the first entry.
 					int ifgoto = int.Parse(act[1]) - 1; 
 					string zz = act[2];
-					float ftes = float.Parse(act[4]);
+					float ftes = float.Parse(act[4],CultureInfo.InvariantCulture);
 					if(zz == "<"){
 						if(act[3] == "x"){
 							if(transform.position.x >= ftes){
@@ -210,15 +212,15 @@ public class enemyai_z : MonoBehaviour {
 				}else if(kode == "hp"){
 					bool bo = false;
 					if(act[1] == "t"){bo = true;}
-					StartCoroutine(changehurt(bo,float.Parse(act[2])));
-					float d = float.Parse(act[3]);
+					StartCoroutine(changehurt(bo,float.Parse(act[2],CultureInfo.InvariantCulture)));
+					float d = float.Parse(act[3],CultureInfo.InvariantCulture);
 					if(d > 0){
 						yield return StartCoroutine(MyWaitFunction(d));
 					}
 				}else if(kode == "rp"){
 					// "rp,index,wait". A jump loop whose steps never wait would run without
 					// yielding inside one frame.
-					float d = float.Parse(act[2]);
+					float d = float.Parse(act[2],CultureInfo.InvariantCulture);
 					if(d > 0){
 						yield return StartCoroutine(MyWaitFunction(d));
 						oi = int.Parse(act[1])-1;
@@ -231,8 +233,8 @@ public class enemyai_z : MonoBehaviour {
 					int chp = GetComponent<enHP>().gethp;
 					int ahp = GetComponent<enHP>().lives;
 					float php = ((float)chp/(float)ahp);
-					if(php > float.Parse(act[1])){
-						yield return StartCoroutine(MyWaitFunction(float.Parse(act[3])));
+					if(php > float.Parse(act[1],CultureInfo.InvariantCulture)){
+						yield return StartCoroutine(MyWaitFunction(float.Parse(act[3],CultureInfo.InvariantCulture)));
 						oi = int.Parse(act[2])-1;
 					}
 				}else if(kode == "r"){//    0r,1p,2Dur,3Dl
@@ -254,21 +256,21 @@ public class enemyai_z : MonoBehaviour {
 						}
 					}else if(act[1] == "pa"){
 						autoturn = true;
-						atrndly = float.Parse(act[2]);
+						atrndly = float.Parse(act[2],CultureInfo.InvariantCulture);
 					}else if(act[1] == "px"){
 						autoturn = false;
-						atrndly = float.Parse(act[2]);
+						atrndly = float.Parse(act[2],CultureInfo.InvariantCulture);
 					}else{
-						d = float.Parse(act[1]);
+						d = float.Parse(act[1],CultureInfo.InvariantCulture);
 					}
 					
 					if(act[1] != "pa" && act[1] != "px"){
 						twn.Prop("eulerAngles", new PlugVector3Z(d,true));
 						twn.Ease(EaseType.Linear);
-						HOTween.To(transform, float.Parse(act[2]), twn);
+						HOTween.To(transform, float.Parse(act[2],CultureInfo.InvariantCulture), twn);
 					}
 
-					yield return StartCoroutine(MyWaitFunction(float.Parse(act[3])));
+					yield return StartCoroutine(MyWaitFunction(float.Parse(act[3],CultureInfo.InvariantCulture)));
 				}else if(kode == "g"){//0g,11on,2off,3delay
 					string[] gon = act[1].Split('.');
 					string[] goff = act[2].Split('.');
@@ -284,7 +286,7 @@ public class enemyai_z : MonoBehaviour {
 							Guns[i].GetComponent<enGun1>().stoop();
 						}
 					}
-					float d = float.Parse(act[3]);
+					float d = float.Parse(act[3],CultureInfo.InvariantCulture);
 					if(d > 0){
 						yield return StartCoroutine(MyWaitFunction(d));
 					}

@@ -33,8 +33,9 @@ public class shadow2d : MonoBehaviour {
 			tm2.alignment=tm.alignment;
 			tm2.anchor=tm.anchor;
 			tm2.lineSpacing=tm.lineSpacing;
-			// One sorting layer below the source text, so the copy draws behind it.
-			tm2.renderer.sortingLayerID=tm.renderer.sortingLayerID-1;
+			// The source text's sorting layer, one order below it, so the copy draws behind it.
+			tm2.renderer.sortingLayerID=tm.renderer.sortingLayerID;
+			tm2.renderer.sortingOrder=tm.renderer.sortingOrder-1;
 			tm2.fontSize=tm.fontSize;
 			tm2.characterSize=tm.characterSize;
 			myshadow.transform.parent=gameObject.transform;

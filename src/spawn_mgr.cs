@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class spawn_mgr : MonoBehaviour {
 	public GameObject[] spwnr;
@@ -30,7 +31,7 @@ public class spawn_mgr : MonoBehaviour {
 		bool skip=false;
 		if(waves.Length>1){
 			int spwnri = int.Parse(waves[0]);
-			float delay = float.Parse(waves[1]);
+			float delay = float.Parse(waves[1],CultureInfo.InvariantCulture);
 			GameObject gobb= (GameObject)Instantiate(spwnr[spwnri]);
 			spawner sp = gobb.GetComponent<spawner>();
 			if(sp!=null){
@@ -48,7 +49,7 @@ public class spawn_mgr : MonoBehaviour {
 				yield return new WaitForSeconds(delay);
 			}
 		}else{
-			float delay = float.Parse(waves[0]);
+			float delay = float.Parse(waves[0],CultureInfo.InvariantCulture);
 			yield return new WaitForSeconds(delay);
 		}
 		// Past the last entry, cekakhir waits for the field to empty before finishing the level.

@@ -23,14 +23,14 @@ public class tombol : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		// Touch and mouse are both checked, so one press may fire twice on devices reporting both.
+		// A touch is also reported as a mouse press, so the mouse counts only while no finger is down.
 		foreach(Touch t in Input.touches){
 			if(t.phase==TouchPhase.Began){
 				Vector3 p = Camera.main.ScreenToWorldPoint(new  Vector3(t.position.x,t.position.y,0));
 				if(cekin(p)){ onpress.Invoke();}
 			}
 		}
-		if(Input.GetMouseButtonDown(0)){
+		if(Input.touches.Length==0 && Input.GetMouseButtonDown(0)){
 			Vector3 p = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			if(cekin(p))onpress.Invoke();
 		}

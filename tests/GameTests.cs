@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -152,15 +153,27 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J15_script_moves_the_enemy_and_a_path_goes_out_back_and_recycles() {
+	public void J15_script_moves_the_enemy_in_any_locale_its_tweens_end_when_recycled_and_a_path_goes_out_back_and_recycles() {
 		H.Game("100");
 		H.Still();
-		GameObject e = H.Run("m,0,100,f,1,0", 0, 200), k = H.Run("m,0,100,f,1,0", 50, 200);
-		H.Do("wait 0.6");
+		CultureInfo c = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		GameObject e = H.Run("m,0,100,f,0.5,0", 0, 200), k = H.Run("m,0,100,f,1,0", 50, 200);
+		try {
+			H.Do("wait 0.6");
+		} finally {
+			CultureInfo.CurrentCulture = c;
+		}
 		k.GetComponent<enemyai_z>().goded();
 		H.Do("wait 0.6");
 		Assert.Equal(100, e.transform.position.y, 2);
 		Assert.Equal(150, k.transform.position.y, 0);
+		H.Enemy(4).CreatePool();
+		GameObject r = H.Run("m,0,-100,t,1,0 end", -50, 200);
+		H.Do("wait 0.2");
+		Assert.Same(r, H.Run("w,10", -50, 200));
+		H.Do("wait 0.5");
+		Assert.Equal(200, r.transform.position.y, 0);
 		GameObject l = H.Enemy(9).Spawn(new Vector3(0, 200, 0));
 		l.GetComponent<enemyai_z>().seq.Clear();
 		H.Do("wait 3.7");

@@ -44,15 +44,17 @@ public class RuleTests {
 	}
 
 	[Fact]
-	public void Enemy_r_p_turns_toward_the_player_the_short_way() {
+	public void Enemy_r_p_turns_toward_the_player_the_short_way_and_pa_keeps_facing_it() {
 		H.Game("100");
 		H.Still();
-		GameObject e = H.Run("r,p,1,5", 98.5f, -162.6f);
+		GameObject e = H.Run("r,p,1,5", 98.5f, -162.6f), a = H.Run("r,pa,0.3,0 w,10", 0, 0);
 		e.transform.eulerAngles = new Vector3(0, 0, 170);
 		H.Do("wait 0.6");
 		Assert.Equal(180, z(e), 0);
 		H.Do("wait 0.6");
 		Assert.Equal(190, z(e), 0);
+		H.Do("wait 1");
+		Assert.Equal(270, z(a), 0);
 	}
 
 	[Fact]

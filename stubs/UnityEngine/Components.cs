@@ -4,6 +4,7 @@ namespace UnityEngine {
 		public bool enabled = true;
 		public string sortingLayerName = "Default";
 		public int sortingLayerID;
+		public int sortingOrder;
 		public Material sharedMaterial;
 		internal Vector2 size;
 
